@@ -1,0 +1,15 @@
+namespace com.u3d.bases.controller
+{
+    using UnityEngine;
+    using com.u3d.bases.display;
+    using com.u3d.bases.display.controler;
+
+    /// <summary>
+    /// 动作参数，挂在动作组管理的GameObject下
+    /// </summary>
+    public class AnimationParameter : MonoBehaviour
+    {
+        public bool IsWarning;
+        public float AnimationXSpeed;
+    }
+}
