@@ -5,11 +5,7 @@ using System.IO;
 using UnityEngine;
 using com.game.manager;
 using com.game.start;
-using com.game.Public.Message;
-using com.game.module.ui;
 using com.game.module;
-using com.game.data;
-public delegate void UpdateFinish();
 
 public class ClientUpdate
 {
@@ -273,6 +269,7 @@ public class ClientUpdate
 	{
 		currentAssetFiles.Clear ();
 		downLoadList.Clear ();
+		totalSize = 0;
 
 		string localAssetVersion = string.Empty;
 		string localApkVersion = string.Empty;
@@ -452,7 +449,7 @@ public class ClientUpdate
 						{
 							if(AppStart.LanguageMode!="tw")
 							{
-								view.sizeLabel.text = view.sizeLabel.text + view.sizeLabel.text + " " + LanguageManager.GetWord("UpdateView.WiFiTip");
+								view.sizeLabel.text = view.sizeLabel.text + " " + LanguageManager.GetWord("UpdateView.WiFiTip");
 								view.button.SetActive(true);
 							}
 							else 

@@ -1,8 +1,6 @@
 namespace com.u3d.bases.controller
 {
     using UnityEngine;
-    using com.u3d.bases.display;
-    using com.u3d.bases.display.controler;
 
     /// <summary>
     /// 动作参数，挂在动作组管理的GameObject下
