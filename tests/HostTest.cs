@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -49,6 +50,8 @@ public abstract class HostTest : IDisposable
         AppStart.MainAssembly = null;
         AppStart.LanguageMode = "tw";
         ClientUpdate.ServerAssetVersionForTest = null;
+        // A new process starts with the network state "checking".
+        typeof(ClientUpdate).GetField("NetWorkState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 1);
         SDKManager.loginResult = new PlatformLoginResult();
         SDKManager.updateResult = new AutoUpdateResult();
         SDKManager.isReLogin = false;
@@ -79,6 +82,13 @@ public abstract class HostTest : IDisposable
     {
         for (int i = 0; i < count && !Host.quit; i++) Host.Frame();
     }
+
+    protected void FramesUntil(string text)
+    {
+        for (int i = 0; i < 100 && !Printed.Contains(text); i++) Host.Frame();
+    }
+
+    protected static string Word(string key) { return com.game.manager.LanguageManager.GetWord("UpdateView." + key); }
 
     protected static void Send(string line)
     {
