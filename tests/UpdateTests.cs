@@ -40,16 +40,18 @@ public class UpdateTests : HostTest
     [Fact]
     public void TestAssetUpdateForcesTheServerVersionThenQuits()
     {
+        Serve("1.0.0", "1.0.1", "Data/skill.assetbundle", "skill");
         StartApp();
         Frames();
-        FileServer server = Serve("1.0.0", "1.0.2", "Data/skill.assetbundle", "skill");
-        server.Put("game/tw/StreamingAssets/Version/Version.assetbundle", "ApkVersion:1.0.0\nAssetVersion:1.0.0\n");
+        FileServer server = Serve("1.0.0", "1.0.2", "Data/other.assetbundle", "other!");
+        server.Put("game/tw/StreamingAssets/Version/Version.assetbundle", "ApkVersion:1.0.0\nAssetVersion:1.0.1\n");
 
         Send("AppStart TestAssetUpdate 1.0.2");
         Frames();
 
         Assert.Equal(LayerMask.NameToLayer("TopUI"), UpdateView.Instance.obj.layer);
-        Assert.Equal("skill", File.ReadAllText(Path.Combine(Persistent, "Data/skill.assetbundle")));
+        Assert.Contains("UILabel asset_size: 更新大小：6B", Printed);
+        Assert.Equal("other!", File.ReadAllText(Path.Combine(Persistent, "Data/other.assetbundle")));
         Assert.True(Host.quit);
     }
 
