@@ -6,6 +6,7 @@
 //   prefab <root name> [component types]
 //   <child path> [component types] [inactive]
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -139,7 +140,7 @@ namespace UnityEngine
             return line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
-        private static void Fill(GameObject go, System.Collections.Generic.IEnumerable<string> words)
+        private static void Fill(GameObject go, IEnumerable<string> words)
         {
             foreach (string word in words)
             {

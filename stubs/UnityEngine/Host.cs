@@ -152,9 +152,7 @@ namespace UnityEngine
         /// <summary>Calls a method by name with no argument or one converted from text.</summary>
         internal static bool Invoke(object target, string methodName, string argument = null)
         {
-            MethodInfo method = null;
-            for (Type type = target.GetType(); method == null && type != null; type = type.BaseType)
-                method = type.GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            MethodInfo method = target.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             if (method == null || method.GetParameters().Length > 1) return false;
             ParameterInfo[] parameters = method.GetParameters();
             object[] args = parameters.Length == 0 ? new object[0]
