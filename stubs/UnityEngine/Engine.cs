@@ -76,10 +76,9 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float realtimeSinceStartup
-        {
-            get { return (float)(DateTime.Now - Process.GetCurrentProcess().StartTime).TotalSeconds; }
-        }
+        private static readonly DateTime startup = Process.GetCurrentProcess().StartTime;
+
+        public static float realtimeSinceStartup { get { return (float)(DateTime.Now - startup).TotalSeconds; } }
     }
 
     public static class Input

@@ -60,11 +60,6 @@ namespace UnityEngine
 
         public bool activeSelf { get { return active; } }
 
-        public bool activeInHierarchy
-        {
-            get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
-
         public void SetActive(bool value) { active = value; }
 
         public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
@@ -98,16 +93,9 @@ namespace UnityEngine
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
-        /// <summary>Finds an active scene object by name, or by a path from a root.</summary>
+        /// <summary>Finds an active scene object by name.</summary>
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Split(new[] { '/' }, 2);
-                GameObject root = Host.roots.FirstOrDefault(r => r.name == parts[0] && r.activeSelf);
-                Transform found = root == null ? null : root.transform.Find(parts[1]);
-                return found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
-            }
             return Host.ActiveObjects().FirstOrDefault(go => go.name == name);
         }
 
