@@ -132,12 +132,8 @@ namespace UnityEngine
             return ActiveObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Step(owner, routine);
-        }
-
-        private static void Step(MonoBehaviour owner, IEnumerator routine)
+        /// <summary>Runs a routine to its next yield; one that yields waits for the next frame.</summary>
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {
@@ -153,8 +149,8 @@ namespace UnityEngine
         internal static bool Invoke(object target, string methodName, string argument = null)
         {
             MethodInfo method = target.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (method == null || method.GetParameters().Length > 1) return false;
-            ParameterInfo[] parameters = method.GetParameters();
+            ParameterInfo[] parameters = method == null ? null : method.GetParameters();
+            if (parameters == null || parameters.Length > 1) return false;
             object[] args = parameters.Length == 0 ? new object[0]
                 : new[] { argument == null ? null : Convert.ChangeType(argument, parameters[0].ParameterType) };
             try

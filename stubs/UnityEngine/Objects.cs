@@ -195,7 +195,7 @@ namespace UnityEngine
         /// <summary>Runs the routine to its first yield at once; each yield then waits one frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(this, routine);
+            Host.Step(this, routine);
             return new Coroutine();
         }
     }
