@@ -317,7 +317,7 @@ public class ClientUpdate
 			streamTxt = null;
 			apkVersionAsset.assetBundle.Unload (true);
 			apkVersionAsset.Dispose ();
-			if (streamingAssetVersion.CompareTo (localAssetVersion) > 0) {
+			if (CompareVersion (streamingAssetVersion, localAssetVersion) > 0) {
 				if (storeDir.Exists) {
 					foreach (DirectoryInfo dir in storeDir.GetDirectories()) {
 						dir.Delete (true);
@@ -382,7 +382,7 @@ public class ClientUpdate
 			
 			
 			bool apkVersionOk = true;
-			if (serverApkVersion.CompareTo (streamingApkVersion) > 0 && Application.platform == RuntimePlatform.Android) {
+			if (CompareVersion (serverApkVersion, streamingApkVersion) > 0 && Application.platform == RuntimePlatform.Android) {
 				view.SetNewApkVersion();
 				NetWorkState = 0;
 				view.button.SetActive(true);
@@ -393,7 +393,7 @@ public class ClientUpdate
 			{
 				serverAssetVersion = ServerAssetVersionForTest;	
 			}
-			int versionCompare = serverAssetVersion.CompareTo (localAssetVersion);
+			int versionCompare = CompareVersion (serverAssetVersion, localAssetVersion);
 			if (apkVersionOk)
 			{
 				if (versionCompare > 0||(Application.platform == RuntimePlatform.WindowsPlayer&&versionCompare == 0)) {
@@ -556,6 +556,26 @@ public class ClientUpdate
 		char[] seplines = new char[] { '\r', '\n' };
 		string[] lines = str.Split (seplines, StringSplitOptions.RemoveEmptyEntries);
 		return lines;
+	}
+	
+	/// <summary>
+	/// 按段比较版本号，数字段按数值比较（1.0.10 高于 1.0.9）
+	/// </summary>
+	private static int CompareVersion (string a, string b)
+	{
+		if (a == null || b == null) {
+			return string.Compare (a, b);
+		}
+		string[] aParts = a.Split ('.');
+		string[] bParts = b.Split ('.');
+		for (int i = 0; i < aParts.Length && i < bParts.Length; i++) {
+			int aNum, bNum;
+			int result = int.TryParse (aParts [i], out aNum) && int.TryParse (bParts [i], out bNum) ? aNum.CompareTo (bNum) : aParts [i].CompareTo (bParts [i]);
+			if (result != 0) {
+				return result;
+			}
+		}
+		return aParts.Length.CompareTo (bParts.Length);
 	}
 	
 	private static string[] getVersionString (string str)

@@ -81,6 +81,25 @@ public class UpdateTests : HostTest
     }
 
     [Fact]
+    public void VersionPartsCompareAsNumbers()
+    {
+        File.WriteAllText(Path.Combine(Persistent, ClientUpdate.versionFileName), "ApkVersion:1.0.0\nAssetVersion:1.0.9\n");
+        Serve("1.0.0", "1.0.10", "Data/skill.assetbundle", "skill");
+        StartApp();
+        Frames();
+        Assert.Equal(1, Downloads(Printed));
+
+        UpdateView.Instance.closeView();
+        Host.Reset();
+        string data = CopyData();
+        File.WriteAllText(Path.Combine(data, "StreamingAssets", ClientUpdate.versionFileName), "ApkVersion:1.0.0\nAssetVersion:1.0.9\n");
+        StartApp();
+        Frames();
+        Assert.Equal("skill", File.ReadAllText(Path.Combine(Persistent, "Data/skill.assetbundle")));
+        Assert.Equal(1, Downloads(Printed));
+    }
+
+    [Fact]
     public void ANewerApkOnAndroidShowsItsTextAndTheButtonOpensTheDownloadPage()
     {
         Setting("UNITY_PLATFORM", "Android");
