@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography;
 using UnityEngine;
 using com.game.manager;
 using com.game.start;
@@ -466,7 +467,7 @@ public class ClientUpdate
 						WWW download = new WWW(serverURL + GetVersionName(file.fileName, versionFile));
 						view.SetDownLoading(download,file.length);
 						yield return download;
-						if (download.error != null) {
+						if (download.error != null || !string.Equals (file.md5, GetMd5 (download.bytes), StringComparison.OrdinalIgnoreCase)) {
 							Debug.LogError("文件访问失败:"+serverURL + GetVersionName(file.fileName, versionFile));
 							view.SetDownLoading(null, 0);
 							view.sizeLabel.text = LanguageManager.GetWord("UpdateView.DownFail");
@@ -576,6 +577,16 @@ public class ClientUpdate
 			}
 		}
 		return aParts.Length.CompareTo (bParts.Length);
+	}
+	
+	/// <summary>
+	/// 计算下载内容的md5，用于与文件列表中的md5比较
+	/// </summary>
+	private static string GetMd5 (byte[] bytes)
+	{
+		using (MD5 md5 = MD5.Create ()) {
+			return BitConverter.ToString (md5.ComputeHash (bytes)).Replace ("-", "");
+		}
 	}
 	
 	private static string[] getVersionString (string str)

@@ -151,13 +151,21 @@ public class UpdateTests : HostTest
     }
 
     [Fact]
-    public void AFailedDownloadOrAPathOutsideTheStoreStopsTheUpdate()
+    public void AFailedOrAlteredDownloadOrAPathOutsideTheStoreStopsTheUpdate()
     {
         FileServer server = Serve("1.0.0", "1.0.1", "Data/skill.assetbundle", "skill");
         File.Delete(Path.Combine(server.Folder, "game/tw/StreamingAssets/v_1_0_1/StreamingAssets/Data/skill.assetbundle"));
         StartApp();
         Frames();
         Assert.Contains("UILabel size: " + Word("DownFail"), Printed);
+
+        UpdateView.Instance.closeView();
+        Host.Reset();
+        Serve("1.0.0", "1.0.1", "Data/skill.assetbundle", "skill").Put("game/tw/StreamingAssets/v_1_0_1/StreamingAssets/Data/skill.assetbundle", "skill, changed");
+        StartApp();
+        Frames();
+        Assert.Equal(2, Printed.Split('\n').Count(l => l == "UILabel size: " + Word("DownFail")));
+        Assert.False(File.Exists(Path.Combine(Persistent, "Data/skill.assetbundle")));
 
         UpdateView.Instance.closeView();
         Host.Reset();
