@@ -171,6 +171,8 @@ public class ClientUpdate
 		{
 			Debug.LogError("获取本地common图集失败");
 			commonAsset.Dispose();
+			fontAsset.assetBundle.Unload(false);
+			fontAsset.Dispose();
 			yield break;
 		}
 		AssetBundle commom = commonAsset.assetBundle;
@@ -388,6 +390,7 @@ public class ClientUpdate
 				NetWorkState = 0;
 				view.button.SetActive(true);
 				serverversionAsset.assetBundle.Unload (true);
+				serverversionAsset.Dispose ();
 				yield break;
 			}
 			if(!string.IsNullOrEmpty(ServerAssetVersionForTest))
@@ -426,6 +429,8 @@ public class ClientUpdate
 						Debug.LogError ("服务端文件列表访问失败");
 						view.SetInfo(LanguageManager.GetWord("UpdateView.ListFail"));
 						serverAsset.Dispose ();
+						serverversionAsset.assetBundle.Unload (true);
+						serverversionAsset.Dispose ();
 						yield break;
 					}
 					TextAsset serverAssetTxt = serverAsset.assetBundle.mainAsset as TextAsset;
@@ -472,6 +477,10 @@ public class ClientUpdate
 							view.SetDownLoading(null, 0);
 							view.sizeLabel.text = LanguageManager.GetWord("UpdateView.DownFail");
 							download.Dispose ();	
+							serverAsset.assetBundle.Unload (true);
+							serverAsset.Dispose ();
+							serverversionAsset.assetBundle.Unload (true);
+							serverversionAsset.Dispose ();
 							yield break;
 						}
 						//创建文件

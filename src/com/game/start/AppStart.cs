@@ -113,7 +113,7 @@ namespace com.game.start
                 }
                 catch (Exception ex)
                 {
-                    Debug.Log("Exception" + ex.StackTrace);
+                    Debug.LogError("Exception:" + ex);
                 }
             }
         }
