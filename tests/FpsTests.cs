@@ -5,7 +5,7 @@ using com.game.utils;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: the FPS overlay and its memory query.</summary>
+/// <summary>The FPS overlay and its memory query.</summary>
 public class FpsTests : HostTest
 {
     [Fact]

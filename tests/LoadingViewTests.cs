@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the loading view.</summary>
+/// <summary>The loading view.</summary>
 public class LoadingViewTests : HostTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using com.game.start;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6, 7 and 10: channel SDK requests and replies on the Android stand-in.</summary>
+/// <summary>Channel SDK requests and replies on the Android stand-in.</summary>
 public class SdkTests : HostTest
 {
     public SdkTests()

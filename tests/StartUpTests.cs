@@ -6,7 +6,7 @@ using com.game.start;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 3 and 9: start-up, the main code, components by name.</summary>
+/// <summary>Start-up, the main code, components by name.</summary>
 public class StartUpTests : HostTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using com.game.start;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 and 4: the asset hot update against a server on 127.0.0.1, and the test update.</summary>
+/// <summary>The asset hot update against a server on 127.0.0.1, and the test update.</summary>
 public class UpdateTests : HostTest
 {
     private static readonly string NewWords = Shipped("Xml/zh.assetbundle").Replace("正在检查更新…", "检查新资源");
