@@ -37,8 +37,8 @@ namespace Assets.Plugins
         // Use this for initialization
         void Start()
         {
-            Type AA_GunButterflySkill_Logic = AppStart.MainAssembly.GetType("com.game.SkillLogic.ButterflySkill");
-            Component ffff = gameObject.AddComponent(AA_GunButterflySkill_Logic);
+            Type butterflySkillType = AppStart.MainAssembly.GetType("com.game.SkillLogic.ButterflySkill");
+            gameObject.AddComponent(butterflySkillType);
 
         }
     }
