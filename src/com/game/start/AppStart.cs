@@ -49,7 +49,7 @@ namespace com.game.start
 
             if(Application.platform == RuntimePlatform.Android)
             {
-                RunMode = 4;
+                RunMode = (int)AppRunMode.tw_UC;
             }
 
             if (RunMode == (int)AppRunMode.移动SDK)
@@ -99,12 +99,12 @@ namespace com.game.start
                 {
                     //3dll加密和解密
                     byte[] bArr = GetBytes(txt);
-                    Assembly ass = Assembly.Load(bArr);
+                    Assembly assembly = Assembly.Load(bArr);
 
-                    MainAssembly = ass;
+                    MainAssembly = assembly;
 
-                    Debug.Log("load main: assembly == null " + (ass == null));
-                    Type type = ass.GetType("com.game.Main");
+                    Debug.Log("load main: assembly == null " + (assembly == null));
+                    Type type = assembly.GetType("com.game.Main");
                     Component com = this.gameObject.AddComponent(type);
 
                     Debug.Log("gameObject.AddComponent(type) main == null " + (com == null));
