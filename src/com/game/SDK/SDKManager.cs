@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.game.start;
 namespace com.game.SDK
 {
     /// <summary>
@@ -78,13 +79,13 @@ namespace com.game.SDK
                 // fails at run time.
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("InitSDK");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Init91SDK");
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("InitSDK_tw");
                         break;
                 }
@@ -98,13 +99,13 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("Login");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDK91Login");
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("Login_tw");
                         break;
                 }
@@ -121,9 +122,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Get91LoginState");
                         break;
                 }
@@ -137,9 +138,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDK91GuestLogin");
                         break;
                 }
@@ -156,14 +157,14 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         // The argument order (serverId, money, payInfo) must match the Java method
                         // signature.
                         jc_o.Call("PayNew", serverId, money, payInfo);
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("PayNew_tw", serverId, money, payInfo);
                         break;
                 }
@@ -183,10 +184,10 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("AutoUpdate");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         break;
                 }
             }
@@ -199,13 +200,13 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("LoginServerLog", serverId);
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("LoginServerLog_91", serverId);
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("LoginServerLog_tw", serverId);
                         break;
                 }
@@ -239,14 +240,14 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("CleanLoginData");
                         jc_o.Call("Login");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("ChangeLoginUser");
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("ChangeLoginUser_tw");
                         break;
                 }
@@ -265,10 +266,10 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("ActivityOpenLog");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         break;
                 }
             }
@@ -286,10 +287,10 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("ActivityBeforeLoginLog");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         break;
                 }
             }
@@ -307,10 +308,10 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("ShowAssistant", serverId);
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Create91Assistant");
                         break;
                 }
@@ -324,9 +325,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Show91Assistant");
                         break;
                 }
@@ -340,9 +341,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Hide91Assistant");
                         break;
                 }
@@ -356,9 +357,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Destroy91Assistant");
                         break;
                 }
@@ -376,13 +377,13 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("CreateRoleLog", roleName);
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("CreateRoleLog_91", new object[] { roleName, serverId });
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("CreateRoleLog_tw", new object[] { roleName, serverId });
                         break;
                 }
@@ -399,13 +400,13 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("RoleLevelLog", roleLevel);
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("RoleLevelLog_91", new object[] { roleLevel, serverId });
                         break;
-                    case 4:
+                    case (int)AppRunMode.tw_UC:
                         jc_o.Call("RoleLevelLog_tw", new object[] { roleLevel, serverId });
                         break;
                 }
@@ -419,9 +420,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Open91UserCenter");
                         break;
                 }
@@ -435,9 +436,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("Enter91Bbs");
                         break;
                 }
@@ -451,9 +452,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDK91Pause");
                         break;
                 }
@@ -467,9 +468,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDKOpen91PauseTips");
                         break;
                 }
@@ -486,10 +487,10 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         jc_o.Call("SDK4399BeforeQuitGame");
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDK91BeforeQuitGame");
                         break;
                 }
@@ -528,9 +529,9 @@ namespace com.game.SDK
                 AndroidJavaObject jc_o = jo.GetStatic<AndroidJavaObject>("currentActivity");
                 switch (com.game.start.AppStart.RunMode)
                 {
-                    case 1:
+                    case (int)AppRunMode.移动SDK:
                         break;
-                    case 2:
+                    case (int)AppRunMode.联运SDK:
                         jc_o.Call("SDK91Recharge", new object[] { money, oldMoney, productId, productName, productNum, serverId, orderCallbackMsg });
                         break;
                 }
@@ -546,13 +547,13 @@ namespace com.game.SDK
         {
             switch (com.game.start.AppStart.RunMode)
             {
-                case 1:
+                case (int)AppRunMode.移动SDK:
                     SDKPay(serverId, money, "diamond");
                     break;
-                case 2:
+                case (int)AppRunMode.联运SDK:
                     SDK91Pay(money.ToString(), money.ToString(), productId.ToString(), productId.ToString() + "钻石", "1", serverId, "充值成功!");
                     break;
-                case 4:
+                case (int)AppRunMode.tw_UC:
                     // Mode 4 sends a store product ID instead of "diamond"; unmapped IDs send an
                     // empty string.
                     SDKPay(serverId, money, getTwProductID(productId));
