@@ -246,7 +246,7 @@ public class UpdateView
 			int allSize = dowlodSize;
 			allSize += (int)(curWWW.progress * curBytes);
 			
-			float per = ((float)allSize) / totalSize;//进度比
+			float per = allSize / totalSize;//进度比
 			
 			// Truncates to two decimals: 0.123456 becomes 1234 / 100 = 12.34.
 			per = ((int)(per * 10000))/ 100f;
